@@ -24,7 +24,7 @@ public class HUDFPS : MonoBehaviour {
 		if( timeleft <= 0.0 ) {
 			float fps = accum/frames;
            
-                guiText.text = string.Empty;
+                guiText.text = string.Format("{0:F2} FPS", fps);
 			    
 				if(fps < 10)
 					guiText.material.color = Color.red;

@@ -12,7 +12,7 @@ public class LevelselectScreenControl : MonoBehaviour {
 		LevelMainButton1.GetComponent<UIButton>().isEnabled=false;
 		LevelMainButton2.GetComponent<UIButton>().isEnabled=true;
 		First10levelPanel.SetActive(true);
-		Second10levelPanel.SetActive(true);
+		Second10levelPanel.SetActive(false);
 	}
 	
 	void OnClick()
