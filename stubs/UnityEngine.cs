@@ -20,7 +20,7 @@ namespace UnityEngine {
 			pending = null; Application.loadedLevelName = ""; Time.time = 0;
 		}
 
-		internal static IEnumerable<T> All<T>() {
+		internal static List<T> All<T>() {
 			return Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.comps).OfType<T>().ToList();
 		}
 
@@ -47,8 +47,8 @@ namespace UnityEngine {
 		}
 
 		static void Contacts() {
-			var cs = All<Collider>().ToArray();
-			for (int i = 0; i < cs.Length; i++) for (int j = i + 1; j < cs.Length; j++) {
+			var cs = All<Collider>();
+			for (int i = 0; i < cs.Count; i++) for (int j = i + 1; j < cs.Count; j++) {
 				Collider a = cs[i], b = cs[j];
 				if (!a.rigidbody && !b.rigidbody) continue;
 				bool now = Enumerable.Range(0, 3).All(k => Math.Abs(a.transform.position[k] - b.transform.position[k]) <= (a.size[k] + b.size[k]) / 2);
