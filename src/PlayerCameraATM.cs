@@ -30,6 +30,8 @@ public class PlayerCameraATM : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
+		if (!target)
+			return;
 		// This seeds the history from the target, so the first velocity estimate doesn't jump from
 		// the origin.
 		if (reset)

@@ -212,6 +212,10 @@ public class GameTests {
 		car.rigidbody.velocity = new Vector3(0, 0, 0.5f);
 		Scenes.Run(2);
 		Near(90, cam.eulerAngles.y);
+		var at = cam.position;
+		cam.GetComponent<PlayerCameraATM>().target = null;
+		Scenes.Run(1);
+		Assert.Equal(at, cam.position);
 	}
 
 	[Fact]
