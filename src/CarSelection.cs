@@ -31,8 +31,7 @@ public class CarSelection : MonoBehaviour {
 		MasterAudio.PlaylistMasterVolume =  PlayerPrefs.GetFloat("Musicvoulme");
 		carButton1 = GameObject.Find("CarBttn1");
 		carButton2 = GameObject.Find("CarBttn2");
-		carNumber = PlayerPrefs.GetInt("PlayerCar");
-		carNumber = 1;
+		carNumber = PlayerPrefs.GetInt("PlayerCar", 1);
 
 
 
@@ -80,6 +79,7 @@ public class CarSelection : MonoBehaviour {
 			PlayerPrefs.SetString("Carname","car4");
 
 		}
+		PlayerPrefs.SetInt("PlayerCar",carNumber);
 		_Camera.transform.position = Vector3.Lerp(_Camera.transform.position,newPosition,smooth*Time.deltaTime);
 
 	}

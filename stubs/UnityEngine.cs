@@ -197,7 +197,7 @@ namespace UnityEngine {
 	public static class PlayerPrefs {
 		internal static Dictionary<string, object> d = new Dictionary<string, object>();
 		static T Get<T>(string key, T missing) { object v; return d.TryGetValue(key, out v) && v is T ? (T)v : missing; }
-		public static int GetInt(string key) { return Get(key, 0); }
+		public static int GetInt(string key, int missing = 0) { return Get(key, missing); }
 		public static float GetFloat(string key) { return Get(key, 0f); }
 		public static string GetString(string key) { return Get(key, ""); }
 		public static void SetInt(string key, int value) { d[key] = value; }
