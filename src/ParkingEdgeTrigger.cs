@@ -3,16 +3,16 @@ using UnityEngine;
 public class ParkingEdgeTrigger : MonoBehaviour {
 
 	// Sets the ParkingTrigger flag of this edge while the player's car touches it.
-	public void OnTriggerEnter(Collider ParkingArea)
+	public void OnTriggerEnter(Collider other)
 	{
-		if (ParkingArea.gameObject.tag == "Player")
+		if (other.gameObject.tag == "Player")
 		{
 			SetEdge(true);
 		}
 	}
-	public void OnTriggerExit(Collider ParkingArea)
+	public void OnTriggerExit(Collider other)
 	{
-		if (ParkingArea.gameObject.tag == "Player")
+		if (other.gameObject.tag == "Player")
 		{
 			SetEdge(false);
 		}

@@ -53,18 +53,18 @@ public class ParkingTrigger : MonoBehaviour {
 		}
 	}
 
-	public void OnTriggerEnter(Collider ParkingArea)
+	public void OnTriggerEnter(Collider other)
 	{
-		if (ParkingArea.gameObject.tag == "Player")
+		if (other.gameObject.tag == "Player")
 		{
 			IsinnerCollider = true;
 			Debug.Log ("Parked In");
 
 		}
 	}
-	public void OnTriggerExit(Collider ParkingArea)
+	public void OnTriggerExit(Collider other)
 	{
-		if (ParkingArea.gameObject.tag == "Player")
+		if (other.gameObject.tag == "Player")
 		{
 			IsinnerCollider = false;
 			
