@@ -12,7 +12,7 @@ public class LookAtObject: MonoBehaviour {
 		cam1 =GameObject.Find("Main CameraA");
 		cam2=GameObject.Find("Main CameraM");
 		
-		StartCoroutine(FindClosestEnemyRegularly());
+		StartCoroutine(CheckPlayerDistanceRegularly());
 	}
 	
 	// Update is called once per frame
@@ -27,7 +27,7 @@ public class LookAtObject: MonoBehaviour {
 		
 	}
 	
-	IEnumerator FindClosestEnemyRegularly () {
+	IEnumerator CheckPlayerDistanceRegularly () {
 		float Distance = Vector3.Distance(player.transform.position,parent.transform.position);
 		if(Distance<15f){
 			transform.parent.gameObject.GetComponent<TweenScale>().enabled = true;
@@ -41,6 +41,6 @@ public class LookAtObject: MonoBehaviour {
 		}
 		
 		yield return new WaitForSeconds(0.5f);
-		StartCoroutine(FindClosestEnemyRegularly());
+		StartCoroutine(CheckPlayerDistanceRegularly());
 	}
 }
