@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class CarSelection : MonoBehaviour {
 	private GameObject carButton1;
@@ -14,7 +13,6 @@ public class CarSelection : MonoBehaviour {
 	public static string player_car;
 
 	public static int carNumber;//find the current selected car numbe
-	static Dictionary <string ,int> bj;
 
 	void Awake(){
 	}
